@@ -5,12 +5,11 @@ using System.Runtime.InteropServices;
 namespace AcoSDK
 {
     /// <summary>
-    /// COM type-equivalence interface: the GUID and every DispId must match the component's type
+    /// COM interface: the GUID and every DispId must match the component's type
     /// library, because calls are bound by these ids, not by member names or order.
     /// </summary>
     [ComImportAttribute()]
 		[GuidAttribute("000000BD-0000-000F-1000-000AC0BA1001")]
-    [TypeIdentifierAttribute]
 		public interface IProduct : IBaseDataKey
     {
         

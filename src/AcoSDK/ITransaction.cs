@@ -5,13 +5,10 @@ namespace AcoSDK
     /// <summary>
     /// The runtime treats this interface as a COM interface of the accounting server, not as
     /// managed code. ComImport makes any object cast to it a COM object, so every call crosses into
-    /// the server. TypeIdentifier makes the runtime treat it as the same type as any other
-    /// declaration with this GUID, which lets assemblies holding their own copies pass one object
-    /// between them. No InterfaceType attribute is present, so the runtime binds it as dual and
+    /// the server. No InterfaceType attribute is present, so the runtime binds it as dual and
     /// calls through the vtable in declaration order. Moving, inserting or dropping a member shifts
     /// every later slot and sends calls to the wrong native method without any compile error.
     /// </summary>
-    [global::System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("000000E3-0000-000F-1000-000AC0BA1001")]
     public interface ITransaction : IBaseData

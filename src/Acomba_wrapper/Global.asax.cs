@@ -58,8 +58,7 @@ namespace Acomba_wrapper
         /// </summary>
         public static int GetSDKVersion()
         {
-            Type t = Type.GetTypeFromCLSID(new Guid(SDK_CLSID));
-            AcoSDK.AcoSDKX sdk = (AcoSDK.AcoSDKX)Activator.CreateInstance(t);
+            AcoSDK.AcoSDKX sdk = new AcoSDK.AcoSDKX();
 
             return sdk.VaVersionSDK;
         }
@@ -71,14 +70,11 @@ namespace Acomba_wrapper
         /// </summary>
         public static void Login()
         {
-            Type u = Type.GetTypeFromCLSID(new Guid(ACOMBA_CLSID));
-            acomba = (AcoSDK.AcombaX)Activator.CreateInstance(u);
+            acomba = new AcoSDK.AcombaX();
 
-            Type ts = Type.GetTypeFromCLSID(new Guid(SDK_CLSID));
-            AcoSDK.AcoSDKX sdk = (AcoSDK.AcoSDKX)Activator.CreateInstance(ts);
+            AcoSDK.AcoSDKX sdk = new AcoSDK.AcoSDKX();
 
-            Type tu = Type.GetTypeFromCLSID(new Guid(USER_CLSID));
-            AcoSDK.User user = (AcoSDK.User)Activator.CreateInstance(tu);
+            AcoSDK.User user = new AcoSDK.User();
 
             LOG.Debug("Login()");
 
@@ -194,8 +190,7 @@ namespace Acomba_wrapper
         /// </summary>
         public static string GetErrorMessage(int error)
         {
-            Type t = Type.GetTypeFromCLSID(new Guid(ACOMBA_CLSID));
-            AcoSDK.AcombaX acomba = (AcoSDK.AcombaX)Activator.CreateInstance(t);
+            AcoSDK.AcombaX acomba = new AcoSDK.AcombaX();
 
             return acomba.GetErrorMessage(error);
         }

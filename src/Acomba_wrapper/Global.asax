@@ -1,0 +1,1 @@
+<%@ Application Language="C#" Inherits="Acomba_wrapper.Global" %>
