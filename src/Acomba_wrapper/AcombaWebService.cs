@@ -1000,16 +1000,7 @@ namespace Acomba_wrapper
             // A product with no tax exception counts as taxable.
             product.taxable = IsTaxable(taxException);
 
-            if (Global.GetSDKVersion() >= 22)
-            {
-                Product022 acoProduct022 = GetAcoProduct022ByCP(acoProduct.CardPos);
-                product.availableQty = acoProduct022.PrAvailableQty;
-                product.taxesIncluded = acoProduct022.PrTaxesIncluded != 0;
-                product.upc = acoProduct022.PrUPC;
-                product.variableUPC = acoProduct022.PrVariableUPC != 0;
-                product.totalAvailableQty = acoProduct022.PrTotalAvailableQty;
-            }
-            else if(Global.GetSDKVersion() >= 33)
+            if(Global.GetSDKVersion() >= 33)
             {
                 Product033 acoProduct033 = GetAcoProduct033ByCP(acoProduct.CardPos);
                 product.hashing = Utils.CleanInvalidXmlChars(acoProduct033.PrHashing);
@@ -1018,6 +1009,15 @@ namespace Acomba_wrapper
                 product.upc = acoProduct033.PrUPC;
                 product.variableUPC = acoProduct033.PrVariableUPC != 0;
                 product.totalAvailableQty = acoProduct033.PrTotalAvailableQty;
+            }
+            else if (Global.GetSDKVersion() >= 22)
+            {
+                Product022 acoProduct022 = GetAcoProduct022ByCP(acoProduct.CardPos);
+                product.availableQty = acoProduct022.PrAvailableQty;
+                product.taxesIncluded = acoProduct022.PrTaxesIncluded != 0;
+                product.upc = acoProduct022.PrUPC;
+                product.variableUPC = acoProduct022.PrVariableUPC != 0;
+                product.totalAvailableQty = acoProduct022.PrTotalAvailableQty;
             }
 
             if (LOG.IsDebugEnabled)
@@ -1987,7 +1987,7 @@ namespace Acomba_wrapper
 
             LogItemFields(transaction);
 
-            for (int i = 1; i < transaction.TANumLines; i++)
+            for (int i = 1; i <= transaction.TANumLines; i++)
             {
                 // Line numbers below 990 are article lines. 990 and above are the shipping and tax
                 // lines that computeTaxTotals writes, so they are not returned as items.
