@@ -14,6 +14,8 @@ RUN=$(mktemp -d)
 chmod 755 "$RUN"
 sed -e "s|@PORT@|$PORT|g" -e "s|@RUN@|$RUN|g" host/nginx.conf > "$RUN/nginx.conf"
 cd src/Acomba_wrapper
+# Lets Mono open the Windows-style paths that the installer writes into Web.config.
+export MONO_IOMAP=all
 (umask 000; exec fastcgi-mono-server4 /applications=/:"$PWD" /socket=unix /filename="$RUN/fastcgi.sock") &
 FASTCGI=$!
 nginx -p "$RUN" -c "$RUN/nginx.conf" -g 'daemon off;' &
