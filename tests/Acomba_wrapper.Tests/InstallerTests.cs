@@ -54,9 +54,9 @@ public class InstallerTests : IDisposable
     {
         string webConfig = WriteWebConfig("State", "Username", "Password", "DataPath", "ExecPath");
 
-        Install(@"dataPath=C:\Acomba\Data\Demo", @"execPath=C:\Program Files\Acomba\", "username=ventes", "password=secret");
+        Install(@"dataPath=C:\Compta\Data\Demo", @"execPath=C:\Program Files\Compta\", "username=ventes", "password=secret");
 
-        Assert.Equal(new[] { "avant", "ventes", "secret", @"C:\\Acomba\\Data\\Demo\\", @"C:\\Program Files\\Acomba\\" },
+        Assert.Equal(new[] { "avant", "ventes", "secret", @"C:\\Compta\\Data\\Demo\\", @"C:\\Program Files\\Compta\\" },
             new[] { "State", "Username", "Password", "DataPath", "ExecPath" }.Select(k => Value(webConfig, k)));
     }
 
