@@ -171,8 +171,7 @@ namespace AcoSDK
 
         protected JObject Card(int cardPos)
         {
-            JArray cards = Cards;
-            return cards != null && cardPos >= 1 && cardPos <= cards.Count ? (JObject)cards[cardPos - 1] : null;
+            return Company.Card(file, cardPos);
         }
 
         /// <summary>
@@ -182,7 +181,11 @@ namespace AcoSDK
         {
             JArray cards = Cards;
             List<int> order = Enumerable.Range(1, cards == null ? 0 : cards.Count).ToList();
-            order.Sort((a, b) => Compare(index, Card(a), Card(b)) != 0 ? Compare(index, Card(a), Card(b)) : a - b);
+            order.Sort((a, b) =>
+            {
+                int result = Compare(index, Card(a), Card(b));
+                return result != 0 ? result : a - b;
+            });
             return order;
         }
 

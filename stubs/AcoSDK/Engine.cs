@@ -60,6 +60,15 @@ namespace AcoSDK
                 open[file] = new JArray();
             return (JArray)open[file];
         }
+
+        /// <summary>
+        /// Card cardPos of a file, or null when no company is open or no card stands there.
+        /// </summary>
+        public static JObject Card(string file, int cardPos)
+        {
+            JArray cards = Cards(file);
+            return cards != null && cardPos >= 1 && cardPos <= cards.Count ? (JObject)cards[cardPos - 1] : null;
+        }
     }
 
     public class AcoSDKX
@@ -92,12 +101,10 @@ namespace AcoSDK
 
         public int LogCurrentUser(int userCardPos, string password)
         {
-            JArray users = Company.Cards("User");
-            if (users == null)
-                return Status.NoCompany;
-            if (userCardPos < 1 || userCardPos > users.Count)
-                return Status.NotFound;
-            return (string)users[userCardPos - 1]["UsPassword"] == password ? Status.Success : Status.WrongPassword;
+            JObject user = Company.Card("User", userCardPos);
+            if (user == null)
+                return Company.Cards("User") == null ? Status.NoCompany : Status.NotFound;
+            return (string)user["UsPassword"] == password ? Status.Success : Status.WrongPassword;
         }
 
         public int CloseCompany()

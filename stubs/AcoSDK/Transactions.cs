@@ -49,9 +49,8 @@ namespace AcoSDK
         /// </summary>
         protected override void OnWrite(JObject card)
         {
-            JArray customers = Company.Cards("Customer");
-            card["InCustomerSupplierNumber"] = InCustomerSupplierCP >= 1 && InCustomerSupplierCP <= customers.Count
-                ? customers[InCustomerSupplierCP - 1]["CuNumber"] : JValue.CreateNull();
+            JObject customer = Company.Card("Customer", InCustomerSupplierCP);
+            card["InCustomerSupplierNumber"] = customer == null ? JValue.CreateNull() : customer["CuNumber"];
             double total = 0;
             for (int i = 1; i <= 100; i++)
             {
@@ -224,8 +223,7 @@ namespace AcoSDK
 
         private static JObject Deposit(int orderCP)
         {
-            JArray cards = Company.Cards("Transaction");
-            JObject order = cards != null && orderCP >= 1 && orderCP <= cards.Count ? (JObject)cards[orderCP - 1] : null;
+            JObject order = Company.Card("Transaction", orderCP);
             return order != null && Value<int>(order["InDepositIsPresent"]) != 0 && order["InDepositAmount"] != null ? order : null;
         }
 
