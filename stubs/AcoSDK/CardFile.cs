@@ -79,7 +79,8 @@ namespace AcoSDK
         }
 
         /// <summary>
-        /// Stores the buffer as a new card; a card with the same primary key refuses it.
+        /// Stores the buffer as a new card; a card with the same primary key refuses it. The new card
+        /// gets the next unique number of its file.
         /// </summary>
         public virtual int AddCard()
         {
@@ -89,6 +90,8 @@ namespace AcoSDK
             if (keys.ContainsKey(1) && keys[1].Length > 0
                 && Order(1).Any(cp => Compare(1, Card(cp), buffer) == 0))
                 return Status.NumberAlreadyUsed;
+            foreach (var field in GetType().GetProperties().Where(p => p.Name.EndsWith("Unique")))
+                buffer[field.Name] = cards.Select(c => Value<int>(c[field.Name])).DefaultIfEmpty().Max() + 1;
             cards.Add(new JObject());
             return Write(cards.Count);
         }

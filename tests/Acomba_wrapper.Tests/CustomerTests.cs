@@ -40,6 +40,7 @@ public class CustomerTests
         Assert.Equal("ZC-NEW", Info(response, "pknumber"));
         Customer read = service.GetCustomer("ZC-NEW");
         Assert.Equal(Info(response, "cp"), read.cp.ToString());
+        Assert.True(read.unique > 605, "unique " + read.unique + " after the sample's 601 to 605");
         Assert.Equal(new[] { "Client ZC-NEW", "Léa Roy", "Lévis", "ZC-NEW@client.example", "418-555-7001", "3", "Bureau", "Nouveau" },
             new[] { read.label, read.contact, read.city, read.email, read.fax, read.phoneMainExt, read.phoneMainDesc, read.comment });
         Assert.Equal(1, read.taxCp);
