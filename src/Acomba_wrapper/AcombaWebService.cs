@@ -301,8 +301,9 @@ namespace Acomba_wrapper
                     Global.Login();
                     // The window is widened by five minutes so records saved just before the
                     // previous sync are picked up again. Callers may receive a record twice.
-                    // DateTime.MinValue cannot go back five minutes and would throw here.
-                    dateModified = dateModified.AddMinutes(-5);
+                    // DateTime.MinValue, which cannot go back five minutes, stays as it is.
+                    if (dateModified != DateTime.MinValue)
+                        dateModified = dateModified.AddMinutes(-5);
                     customers = InnerGetCustomers(dateModified, null, offset, limit);
                 }
                 finally
@@ -463,14 +464,34 @@ namespace Acomba_wrapper
                 }
                 customer.comment = Utils.CleanInvalidXmlChars(acoCustomer.CuComment);
                 customer.showComment = acoCustomer.CuShowComment != 0;
+                // A territory or salesman that CreateCustomer stored with a 101 warning is unknown to
+                // the engine: it is read with its number and an empty description.
                 if(acoCustomer.CuTerritoryNumber>0)
-                    customer.territory = new Property((long) acoCustomer.CuTerritoryNumber, Utils.CleanInvalidXmlChars(getTerritoryDescription(acoCustomer.CuTerritoryNumber)));
+                {
+                    try
+                    {
+                        customer.territory = new Property((long) acoCustomer.CuTerritoryNumber, Utils.CleanInvalidXmlChars(getTerritoryDescription(acoCustomer.CuTerritoryNumber)));
+                    }
+                    catch (KeyNotFoundException)
+                    {
+                        customer.territory = new Property((long) acoCustomer.CuTerritoryNumber, "");
+                    }
+                }
                 if(!string.IsNullOrWhiteSpace(acoCustomer.CuProjectNumber))
                     customer.project = new Property(acoCustomer.CuProjectNumber, Utils.CleanInvalidXmlChars(getProjectDescription(acoCustomer.CuProjectCP)));
                 if (acoCustomer.CuTermNumber > 0)
                     customer.paymentTerm = new Property((long) acoCustomer.CuTermNumber, Utils.CleanInvalidXmlChars(getPaymentTermDescriptionByCP(acoCustomer.CuTermCP)));
                 if (acoCustomer.CuSalesRepNumber > 0)
-                     customer.salesman = new Property((long) acoCustomer.CuSalesRepNumber, Utils.CleanInvalidXmlChars(getSalesRepName(acoCustomer.CuSalesRepNumber)));
+                {
+                    try
+                    {
+                        customer.salesman = new Property((long) acoCustomer.CuSalesRepNumber, Utils.CleanInvalidXmlChars(getSalesRepName(acoCustomer.CuSalesRepNumber)));
+                    }
+                    catch (KeyNotFoundException)
+                    {
+                        customer.salesman = new Property((long) acoCustomer.CuSalesRepNumber, "");
+                    }
+                }
 
                 // The rebate stays 0 unless discounts are allowed and a discount number is set.
                 customer.rebate = 0;
@@ -766,7 +787,8 @@ namespace Acomba_wrapper
                         throw new Exception(ConfigurationManager.AppSettings["State"]);
 
                     // Widened by five minutes for the same reason as the customer sync.
-                    dateModifiedSince = dateModifiedSince.AddMinutes(-5);
+                    if (dateModifiedSince != DateTime.MinValue)
+                        dateModifiedSince = dateModifiedSince.AddMinutes(-5);
 
                     ProductClass acoProduct = new ProductClass();
                     acoProduct.BlankKey();
@@ -1106,11 +1128,8 @@ namespace Acomba_wrapper
 
             List<Product> productItems = new List<Product>();
             acoSegment.GetCard(acoProduct.PrSegmentCP);
-            for (int iSe = 1; iSe <= acoSegment.SeCategoryCount; iSe++)
+            if (acoSegment.SeCategoryCount > 0)
             {
-                if (LOG.IsDebugEnabled)
-                    LOG.Debug(string.Format("acoCategory.GetCard(acoSegment.SeCategoryCP[{0}] = {1})", iSe, acoSegment[iSe]));
-                acoCategory.GetCard(acoSegment[iSe]);
                 if (acoProductItem.FirstKey(1, true) == (int)AcombaStatus.SUCCESS)
                 {
                     do
@@ -1128,6 +1147,10 @@ namespace Acomba_wrapper
                             {
                                 if (acoProductItem[iPi] != 0)
                                 {
+                                    // The category item of slot iPi is one of the segment's category iPi.
+                                    if (LOG.IsDebugEnabled)
+                                        LOG.Debug(string.Format("acoCategory.GetCard(acoSegment.SeCategoryCP[{0}] = {1})", iPi, acoSegment[iPi]));
+                                    acoCategory.GetCard(acoSegment[iPi]);
                                     if (LOG.IsDebugEnabled)
                                         LOG.Debug(string.Format("acoCategoryItem.GetCard(acoProductItem.PIItemCategsCP[{0}] = {1})", iPi, acoProductItem[iPi]));
                                     acoCategoryItem.GetCard(acoProductItem[iPi]);
@@ -1469,8 +1492,9 @@ namespace Acomba_wrapper
                             }
                         }
 
+                        if (dateTime.Equals(DateTime.MinValue) || acoTaxGroup.TGTimeModified >= dateTime)
+                            offsetIndex++;
                         error = acoTaxGroup.NextKey(1, true);
-                        offsetIndex++;
                     }
 
 
@@ -1489,8 +1513,9 @@ namespace Acomba_wrapper
                             }
                         }
 
+                        if (dateTime.Equals(DateTime.MinValue) || acoTaxException.TeTimeModified >= dateTime)
+                            offsetIndex++;
                         error = acoTaxException.NextKey(1, true);
-                        offsetIndex++;
                     }
 
                     return taxConfigs;
@@ -1755,8 +1780,8 @@ namespace Acomba_wrapper
             {
                 string invoiceNumber = "";
                 Global.Login();
-                LOG.Info("CreateInvoice : " + invoice.ToString());
                 try {
+                    LOG.Info("CreateInvoice : " + invoice.ToString());
                     invoiceNumber = SaveTransactionWithRetry(invoice, InvoicingType.ITp_Min, 0);
                     LOG.Info("Facture # " + invoiceNumber + " créée");
                 }
@@ -2057,10 +2082,10 @@ namespace Acomba_wrapper
             lock (lockObject)
             {
                 Global.Login();
-                LOG.Info("SaveOrder : " + order.ToString());
                 string transactionNumber = "";
                 try
                 {
+                    LOG.Info("SaveOrder : " + order.ToString());
                     transactionNumber = SaveTransactionWithRetry(order, InvoicingType.ITp_Order, 0);
                 }
                 finally
@@ -2172,7 +2197,7 @@ namespace Acomba_wrapper
                 if (Global.GetSDKVersion() >= 27)
                 {
                     ((ITransaction027)transaction).InTermNumber = customer.CuTermNumber;
-                    transaction.InTermDescription = getPaymentTermDescriptionByNumber(customer.CuTermNumber);
+                    transaction.InTermDescription = getPaymentTermDescriptionByCP(customer.CuTermCP);
                 }
                 transaction.InProjectCP = customer.CuProjectCP;
                 transaction.InProjectNumber = customer.CuProjectNumber;
@@ -2353,6 +2378,9 @@ namespace Acomba_wrapper
                 // or a previous edit do not remain. The shipping line is not counted here.
                 ClearItemFields(transaction, inTrans.listItems.Count + cachedTaxes.Count + (projectSpecified ? 1 : 0));
                 LogItemFields(transaction);
+                // The transport pseudo item is taken out of the caller's listItems again, so a
+                // retry saves the caller's items only.
+                inTrans.listItems.RemoveAll(item => item.label == "____TRANSPORT____");
 
                 if (type == InvoicingType.ITp_Min)
                 {
@@ -2535,7 +2563,7 @@ namespace Acomba_wrapper
                         if (Global.GetSDKVersion() >= 27)
                         {
                             ((ITransaction027)newAcoTransaction).InTermNumber = customer.CuTermNumber;
-                            newAcoTransaction.InTermDescription = getPaymentTermDescriptionByNumber(customer.CuTermNumber);
+                            newAcoTransaction.InTermDescription = getPaymentTermDescriptionByCP(customer.CuTermCP);
                         }
 
                         newAcoTransaction.InSalesRepCP = acoTransaction.InSalesRepCP;
@@ -2866,6 +2894,12 @@ namespace Acomba_wrapper
                         taxesForItem.Add(tax);
                     }
                 }
+                else
+                {
+                    // An exception that cannot be read leaves the item on the group's default
+                    // rates, and keeps the entries of the later items at their index.
+                    taxRates.Add(null);
+                }
             }
         }
 
@@ -2961,7 +2995,7 @@ namespace Acomba_wrapper
                 lineShift++;
 
             // Adds a pseudo item so the transport fee is taxed like the other items. This changes
-            // the caller's listItems.
+            // the caller's listItems until SaveTransaction takes it out again.
             if (inTrans.transportFee > 0)
             {
                 TransactionItem transport = new TransactionItem();
@@ -3058,7 +3092,7 @@ namespace Acomba_wrapper
                 lineIndex++;
                 transaction.set_ILType(lineIndex, InvoicingLineType.IL_Shipping);
                 transaction.set_ILLineNumber(lineIndex, itemNumber);
-                transaction.set_ILTotalAmount(lineIndex, (double)decimal.Round(new decimal(inTrans.transportFee)));
+                transaction.set_ILTotalAmount(lineIndex, (double)decimal.Round(new decimal(inTrans.transportFee), 2, MidpointRounding.AwayFromZero));
 
                 transaction.TANumLines++;
             }
@@ -3175,16 +3209,9 @@ namespace Acomba_wrapper
                         allSpecs.Add(acoCategoryItem.CINumber);
                     }
                 }
-                if (acoProductItem.PIProductNumber == product.PrNumber && item.product.specs.Count == allSpecs.Count)
+                if (acoProductItem.PIProductNumber == product.PrNumber && allSpecs.SequenceEqual(item.product.specs))
                 {
-                    for (int j = 0; j < allSpecs.Count; j++)
-                    {
-                        if (allSpecs[j] == item.product.specs[j])
-                        {
-                            transaction.set_ILProductItemCP(indexLine, acoProductItem.Key_PICardPos);
-                            break;
-                        }
-                    }
+                    transaction.set_ILProductItemCP(indexLine, acoProductItem.Key_PICardPos);
                 }
 
                 error = acoProductItem.NextKey(1, true);

@@ -77,6 +77,9 @@ namespace Acomba_wrapper
             AcoSDK.User user = new AcoSDK.User();
 
             LOG.Debug("Login()");
+            // A failure of an earlier login does not outlive it.
+            if (!String.IsNullOrEmpty(ConfigurationManager.AppSettings["State"]))
+                ConfigurationManager.AppSettings["State"] = "";
 
             // An SDKVersion setting overrides the version reported by the SDK; a non-numeric value
             // throws FormatException.

@@ -38,10 +38,11 @@ namespace Acomba_wrapper
                 string execAcomba = "";
 
                 // Rebuilds the path with every separator doubled, plus a doubled separator at the
-                // end. Empty segments add no separator, so C:\Data\ becomes C:\\Data\\.
+                // end. Empty segments add no separator, so C:\Data\ becomes C:\\Data\\, but the
+                // leading ones keep theirs, so a share \\server\Data becomes \\\\server\\Data\\.
                 foreach (string param in acomba_data_path.Split(new char[] { '\\' }))
                 {
-                    if (!paramAcomba.Equals("") && !param.Equals(""))
+                    if (param.Equals("") == paramAcomba.Trim('\\').Equals(""))
                         paramAcomba += "\\\\";
 
                     paramAcomba += param;
@@ -51,7 +52,7 @@ namespace Acomba_wrapper
                 // Same doubling for the executable folder.
                 foreach (string param in path_executable.Split(new char[] { '\\' }))
                 {
-                    if (!execAcomba.Equals("") && !param.Equals(""))
+                    if (param.Equals("") == execAcomba.Trim('\\').Equals(""))
                         execAcomba += "\\\\";
 
                     execAcomba += param;
@@ -66,10 +67,9 @@ namespace Acomba_wrapper
 
                 assemblypath = "";
 
-                foreach (string str in strTab)
+                for (int i = 0; i < strTab.Length - 2; i++)
                 {
-                    if (!str.Equals(strTab[strTab.Length - 2]) && !str.Equals(strTab[strTab.Length - 1]))
-                        assemblypath += str + "\\";
+                    assemblypath += strTab[i] + "\\";
                 }
 
                 string webconfig = assemblypath + "Web.config";

@@ -72,6 +72,18 @@ public class CustomerTests
         Assert.Equal("9", read.paymentTerm.number);
         Assert.Null(read.territory);
         Assert.Equal(0, read.rebate);
+
+        Customer numbers = NewCustomer("ZC-WARN9");
+        numbers.territory = new Property("9", null);
+        numbers.paymentTerm = new Property("9", null);
+        numbers.salesman = new Property("9", null);
+        Assert.Equal(3, service.CreateCustomer(numbers).warnings.Count);
+        Customer readNumbers = service.GetCustomer("ZC-WARN9");
+        Assert.Equal(new[] { "9 ", "9 " }, new[] { readNumbers.territory, readNumbers.salesman }.Select(p => p.number + " " + p.description));
+        Assert.Contains(service.GetCustomers("", 0, 0), c => c.number == "ZC-WARN9");
+        Order order = new Order { customer = new Customer { number = "ZC-WARN9" }, taxGroupCP = 1, salesmanNumber = -1,
+            listItems = new List<TransactionItem> { new TransactionItem { product = new Product { code = "MART-01" }, label = "MART-01", quantity = 1, price = 25 } } };
+        Assert.NotEmpty(service.SaveOrder(order));
     }
 
     [Fact]
@@ -135,6 +147,7 @@ public class CustomerTests
         Assert.DoesNotContain("C005", since);
         Assert.Equal(new[] { "C003" }, service.GetCustomersByModifiedTime(new DateTime(2026, 4, 1, 8, 4, 0), 1, 1).Select(c => c.number));
         Assert.DoesNotContain("C003", service.GetCustomersByModifiedTime(new DateTime(2026, 11, 5, 8, 6, 0), 0, 0).Select(c => c.number));
+        Assert.Equal(service.GetCustomers("", 0, 0).Select(c => c.number), service.GetCustomersByModifiedTime(DateTime.MinValue, 0, 0).Select(c => c.number));
     }
 
     [Fact]

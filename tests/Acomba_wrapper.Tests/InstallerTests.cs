@@ -58,6 +58,10 @@ public class InstallerTests : IDisposable
 
         Assert.Equal(new[] { "avant", "ventes", "secret", @"C:\\Compta\\Data\\Demo\\", @"C:\\Program Files\\Compta\\" },
             new[] { "State", "Username", "Password", "DataPath", "ExecPath" }.Select(k => Value(webConfig, k)));
+
+        Install(@"dataPath=\\serveur\Compta\Data", @"execPath=\\serveur\Compta", "username=ventes", "password=secret");
+        Assert.Equal(@"\\\\serveur\\Compta\\Data\\", Value(webConfig, "DataPath"));
+        Assert.Equal(@"\\\\serveur\\Compta\\", Value(webConfig, "ExecPath"));
     }
 
     [Fact]

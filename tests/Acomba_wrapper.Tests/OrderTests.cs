@@ -64,7 +64,7 @@ public class OrderTests
     public void SaveOrderCreatesAnOrderNumberedByTheEngine()
     {
         Order order = NewTransaction<Order>("C001", 1, Item("MART-01", 2, 25), GroupItem(20, "Pose", 1, 50));
-        order.transportFee = 20;
+        order.transportFee = 12.5;
 
         string number = service.SaveOrder(order);
 
@@ -73,7 +73,16 @@ public class OrderTests
         Assert.Equal("C001", read.customer.number);
         Assert.Equal(new[] { "MART-01 MART-01 2 25", " Pose 1 50" },
             read.listItems.Select(i => (i.product == null ? "" : i.product.code) + " " + i.label + " " + i.quantity + " " + i.price));
-        Assert.Equal(20, read.transportFee);
+        Assert.Equal(12.5, read.transportFee);
+    }
+
+    [Fact]
+    public void SaveOrderRecordsTheProductItemWhoseSpecsAllMatch()
+    {
+        TransactionItem shirt = Item("CHEM-01", 1, 20);
+        shirt.product.specs = new List<string> { "ROUGE", "M" };
+
+        Assert.Equal(1, Card(InvoicingType.ITp_Order, service.SaveOrder(NewTransaction<Order>("C001", 1, shirt))).get_ILProductItemCP(1));
     }
 
     [Fact]
@@ -116,6 +125,9 @@ public class OrderTests
 
         InvoicingClass exemptedCustomer = Card(InvoicingType.ITp_Order, service.SaveOrder(NewTransaction<Order>("C004", 1, Item("MART-01", 1, 100, 2))));
         Assert.Equal(new[] { "991 TPS 7", "992 TVQ 0" }, TaxLines(exemptedCustomer));
+
+        InvoicingClass unreadable = Card(InvoicingType.ITp_Order, service.SaveOrder(NewTransaction<Order>("C001", 1, Item("MART-01", 1, 100, 99), Item("MART-01", 1, 200, 2))));
+        Assert.Equal(new[] { "991 TPS 19", "992 TVQ 26.98" }, TaxLines(unreadable));
     }
 
     [Fact]
@@ -168,8 +180,12 @@ public class OrderTests
         Assert.Equal("1 MART-01 2 2", card.get_ILLineNumber(2) + " " + card.get_ILProductNumber(2) + " " + card.get_ILOrderedQty(2) + " " + card.get_ILInvoicedQty(2));
         Assert.Equal(new[] { "991 TPS 2.5", "992 TVQ 4.99" }, TaxLines(card));
 
-        InvoicingClass noProject = Card(InvoicingType.ITp_Min, service.CreateInvoice(NewTransaction<Invoice>("C003", 3, Item("MART-01", 2, 25))));
+        Invoice withTransport = NewTransaction<Invoice>("C003", 3, Item("MART-01", 2, 25));
+        withTransport.transportFee = 7.25;
+        InvoicingClass noProject = Card(InvoicingType.ITp_Min, service.CreateInvoice(withTransport));
         Assert.Equal("1 MART-01 2", noProject.get_ILLineNumber(1) + " " + noProject.get_ILProductNumber(1) + " " + noProject.get_ILInvoicedQty(1));
+        // The same invoice saved again, as the retry on an expired subscription does, holds its own item only.
+        Assert.Equal(noProject.TANumLines, Card(InvoicingType.ITp_Min, service.CreateInvoice(withTransport)).TANumLines);
     }
 
     [Fact]

@@ -38,10 +38,10 @@ public class ProductTests
     {
         Product shirt = service.GetProduct("CHEM-01", "fr");
 
-        Assert.Equal(new[] { "CHEM-01-ROUGE", "CHEM-01-BLEU" }, shirt.productItems.Select(p => p.code));
-        Assert.Equal(new[] { "ROUGE", "BLEU" }, shirt.productItems.Select(p => p.specs.Single()));
+        Assert.Equal(new[] { "CHEM-01-ROUGE-M", "CHEM-01-BLEU-M" }, shirt.productItems.Select(p => p.code));
+        Assert.Equal(new[] { "ROUGE M", "BLEU M" }, shirt.productItems.Select(p => string.Join(" ", p.specs)));
         Assert.Equal(new[] { 20.0, 22.0 }, shirt.productItems.Select(p => p.price));
-        Assert.Equal("Chemise de travail COULEUR: BLEU", shirt.productItems[1].labelFR);
+        Assert.Equal("Chemise de travail COULEUR: BLEU TAILLE: M", shirt.productItems[1].labelFR);
         Assert.Null(service.GetProduct("MART-01", "fr").productItems);
     }
 
@@ -77,5 +77,6 @@ public class ProductTests
         Assert.Equal(new[] { "CAFE-01", "LIVRE-01", "MART-01" }, service.GetProductsByModifiedDate(since, 0, 0, "fr").Select(p => p.code));
         Assert.Equal(new[] { "LIVRE-01" }, service.GetProductsByModifiedDate(since, 1, 1, "fr").Select(p => p.code));
         Assert.Equal(new[] { "CAFE-01", "MART-01" }, service.GetProductsByModifiedDate(since.AddMinutes(2), 0, 0, "fr").Select(p => p.code));
+        Assert.Equal(service.GetProducts("", 0, 0, "fr").Select(p => p.code), service.GetProductsByModifiedDate(DateTime.MinValue, 0, 0, "fr").Select(p => p.code));
     }
 }

@@ -40,7 +40,7 @@ public class TaxTests
 
         Assert.Equal(new[] { "ON", "QC-CUMUL", "Taux réduit", "Écofrais" }, service.GetTaxConfigsByModifiedDate(since, 0, 0).Select(c => c.label));
         Assert.Equal(new[] { "QC-CUMUL", "Taux réduit" }, service.GetTaxConfigsByModifiedDate(since, 1, 2).Select(c => c.label));
-        Assert.Equal(new[] { "Taux réduit", "Écofrais" }, service.GetTaxConfigsByModifiedDate(since, 4, 0).Select(c => c.label));
+        Assert.Equal(new[] { "Taux réduit", "Écofrais" }, service.GetTaxConfigsByModifiedDate(since, 2, 0).Select(c => c.label));
     }
 
     [Fact]
