@@ -1482,18 +1482,17 @@ namespace Acomba_wrapper
 
                     while (error == (int)AcombaStatus.SUCCESS)
                     {
-                        if (offsetIndex > offset)
+                        if (dateTime.Equals(DateTime.MinValue) || acoTaxGroup.TGTimeModified >= dateTime)
                         {
-                            if (dateTime.Equals(DateTime.MinValue) || acoTaxGroup.TGTimeModified >= dateTime)
+                            if (offsetIndex > offset)
                             {
                                 taxConfigs.Add(toTaxConfig(acoTaxGroup));
                                 if (taxConfigs.Count == limit)
                                     return taxConfigs;
                             }
+                            offsetIndex++;
                         }
 
-                        if (dateTime.Equals(DateTime.MinValue) || acoTaxGroup.TGTimeModified >= dateTime)
-                            offsetIndex++;
                         error = acoTaxGroup.NextKey(1, true);
                     }
 
@@ -1503,18 +1502,17 @@ namespace Acomba_wrapper
                     error = acoTaxException.FirstKey(1, true);
                     while (error == (int)AcombaStatus.SUCCESS)
                     {
-                        if (offsetIndex > offset)
+                        if (dateTime.Equals(DateTime.MinValue) || acoTaxException.TeTimeModified >= dateTime)
                         {
-                            if (dateTime.Equals(DateTime.MinValue) || acoTaxException.TeTimeModified >= dateTime)
+                            if (offsetIndex > offset)
                             {
                                 taxConfigs.Add(toTaxException(acoTaxException));
                                 if (taxConfigs.Count == limit)
                                     return taxConfigs;
                             }
+                            offsetIndex++;
                         }
 
-                        if (dateTime.Equals(DateTime.MinValue) || acoTaxException.TeTimeModified >= dateTime)
-                            offsetIndex++;
                         error = acoTaxException.NextKey(1, true);
                     }
 
