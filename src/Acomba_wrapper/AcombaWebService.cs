@@ -76,7 +76,7 @@ namespace Acomba_wrapper
                     if (customer.taxCp > 0)
                     {
                         TaxGroup acoTaxGroup = new TaxGroupClass();
-                        if (acoTaxGroup.GetCard(customer.taxCp) != (int)AcombaStatus.SUCCESS)
+                        if (acoTaxGroup.GetCard(customer.taxCp) != AcombaStatus.SUCCESS)
                         {
                             throw new Exception("Création du client - le groupe de taxe est invalide.");
                         }
@@ -208,7 +208,7 @@ namespace Acomba_wrapper
                     acoCustomer.ReserveCardNumber();
                     int result = acoCustomer.AddCard();
 
-                    if (result == (int)AcombaStatus.SUCCESS)
+                    if (result == AcombaStatus.SUCCESS)
                     {
                         // The card position, number and primary key number are returned so the
                         // caller can refer to the new customer by position later.
@@ -405,7 +405,7 @@ namespace Acomba_wrapper
                     offsetIndex++;
                 }
 
-                if (acoCustomer.NextKey(1, true) != (int)AcombaStatus.SUCCESS)
+                if (acoCustomer.NextKey(1, true) != AcombaStatus.SUCCESS)
                 {
                     atEndOfList = false;
                 }
@@ -522,7 +522,7 @@ namespace Acomba_wrapper
             TerritoryClass terr = new TerritoryClass();
             terr.PKey_TeNumber = number;
             int error = terr.GetFromPrimaryKey();
-            if (error == (int)AcombaStatus.SUCCESS)
+            if (error == AcombaStatus.SUCCESS)
                 name = terr.TeDescription;
             else
                 throw new KeyNotFoundException();
@@ -535,7 +535,7 @@ namespace Acomba_wrapper
             SalesRepClass rep = new SalesRepClass();
             rep.PKey_SRNumber = number;
             int error = rep.GetFromPrimaryKey();
-            if (error == (int)AcombaStatus.SUCCESS)
+            if (error == AcombaStatus.SUCCESS)
                 name = rep.SRName;
             else
                 throw new KeyNotFoundException();
@@ -550,7 +550,7 @@ namespace Acomba_wrapper
             string name = "";
             CustomerTermClass arCTermClass = new CustomerTermClass();
             int error = arCTermClass.GetCard(cp);
-            if (error == (int)AcombaStatus.SUCCESS)
+            if (error == AcombaStatus.SUCCESS)
                 name = arCTermClass.CTDescription;
             arCTermClass.FreeCard();
             return name != null ? name : "";
@@ -563,7 +563,7 @@ namespace Acomba_wrapper
             CustomerTermClass arCTermClass = new CustomerTermClass();
             arCTermClass.PKey_CTNumber = number;
             int error = arCTermClass.GetFromPrimaryKey();
-            if (error == (int)AcombaStatus.SUCCESS)
+            if (error == AcombaStatus.SUCCESS)
                 name = arCTermClass.CTDescription;
             else throw new KeyNotFoundException(number + " not found ");
             arCTermClass.FreeCard();
@@ -578,7 +578,7 @@ namespace Acomba_wrapper
             string name = "";
             ProjectClass proj = new ProjectClass();
             int error = proj.GetCard(cp);
-            if (error == (int)AcombaStatus.SUCCESS)
+            if (error == AcombaStatus.SUCCESS)
                 name = proj.PrDescription;
             return name != null ? name : "";
         }
@@ -589,7 +589,7 @@ namespace Acomba_wrapper
             ProjectClass proj = new ProjectClass();
             proj.PKey_PrNumber = number;
             int error = (int) proj.GetFromPrimaryKey();
-            if (error == (int)AcombaStatus.SUCCESS)
+            if (error == AcombaStatus.SUCCESS)
                 name = proj.PrDescription;
             else
                 throw new KeyNotFoundException();
@@ -600,7 +600,7 @@ namespace Acomba_wrapper
         {
             CustomerClass arCust = new CustomerClass();
             arCust.PKey_CuNumber = numero;
-            if (arCust.FindKey(1, true) == (int)AcombaStatus.SUCCESS)
+            if (arCust.FindKey(1, true) == AcombaStatus.SUCCESS)
                 return arCust.Key_CuCardPos;
             else
                 return 0;
@@ -623,7 +623,7 @@ namespace Acomba_wrapper
                 {
                     disabledCustomersNumber.Add( Utils.CleanInvalidXmlChars(acoCustomer.PKey_CuNumber));
                 }
-            } while (acoCustomer.NextKey(1, true) == (int)AcombaStatus.SUCCESS);
+            } while (acoCustomer.NextKey(1, true) == AcombaStatus.SUCCESS);
             return disabledCustomersNumber;
         }
 
@@ -636,7 +636,7 @@ namespace Acomba_wrapper
 
             CustomerClass acoCustomer = new CustomerClass();
             int error = acoCustomer.GetCard(cp);
-            if (error != (int)AcombaStatus.SUCCESS)
+            if (error != AcombaStatus.SUCCESS)
                 throw new Exception("Client introuvable");
             LOG.Debug("Client trouvé: " + acoCustomer.CuNumber);
             string ret = acoCustomer.CuNumber;
@@ -645,7 +645,7 @@ namespace Acomba_wrapper
         }
 
         /// <summary>
-        /// Status 10 is treated as "not found" and returns null. Any other failure status throws
+        /// NOT_FOUND is treated as "not found" and returns null. Any other failure status throws
         /// with the SDK's message.
         /// </summary>
         private CustomerClass GetAcoCustomerByNumber(string search)
@@ -656,12 +656,12 @@ namespace Acomba_wrapper
 
             acoCustomer.PKey_CuNumber = search;
             error = acoCustomer.FindKey(1, true);
-            if (error == (int)AcombaStatus.SUCCESS)
+            if (error == AcombaStatus.SUCCESS)
             {
                 LOG.Info(string.Format("customer {0} found : {1} - {2} - {3}", search, acoCustomer.CardPos, acoCustomer.CuNumber, acoCustomer.CuName));
                 return acoCustomer;
             }
-            else if (error == 10)
+            else if (error == AcombaStatus.NOT_FOUND)
             {
                 LOG.Info("customer " + search + " NOT found");
                 return null;
@@ -671,7 +671,7 @@ namespace Acomba_wrapper
         }
 
         /// <summary>
-        /// Same convention as the lookup by number: status 10 returns null, and any other failure
+        /// Same convention as the lookup by number: NOT_FOUND returns null, and any other failure
         /// throws.
         /// </summary>
         private CustomerClass GetAcoCustomerByCP(int cp)
@@ -680,11 +680,11 @@ namespace Acomba_wrapper
             CustomerClass acoCustomer = new CustomerClass();
 
             error = acoCustomer.GetCard(cp);
-            if (error == (int)AcombaStatus.SUCCESS)
+            if (error == AcombaStatus.SUCCESS)
             {
                 return acoCustomer;
             }
-            else if (error == 10)
+            else if (error == AcombaStatus.NOT_FOUND)
                 return null;
             else
                 throw new Exception("Erreur : " + Global.acomba.GetErrorMessage(error));
@@ -698,12 +698,12 @@ namespace Acomba_wrapper
 
             acoDiscount.PKey_DiNumber = search;
             error = acoDiscount.FindKey(1, true);
-            if (error == (int)AcombaStatus.SUCCESS)
+            if (error == AcombaStatus.SUCCESS)
             {
                 LOG.Debug("Discount " + search + " found");
                 return acoDiscount;
             }
-            else if (error == 10)
+            else if (error == AcombaStatus.NOT_FOUND)
             {
                 LOG.Debug("Discount " + search + " NOT found");
                 return null;
@@ -730,7 +730,7 @@ namespace Acomba_wrapper
                     found = true;
                     break;
                 }
-            } while (acoDiscount.NextKey(1, true) == (int)AcombaStatus.SUCCESS);
+            } while (acoDiscount.NextKey(1, true) == AcombaStatus.SUCCESS);
 
             if (found)
             {
@@ -797,7 +797,7 @@ namespace Acomba_wrapper
                     // same as the 1-based > offset form used elsewhere.
                     int offsetIndex = 0;
 
-                    while (error == (int)AcombaStatus.SUCCESS)
+                    while (error == AcombaStatus.SUCCESS)
                     {
                         if (acoProduct.PrActive != 0)
                         {
@@ -882,7 +882,7 @@ namespace Acomba_wrapper
                         if (LOG.IsDebugEnabled)
                             LOG.Debug("acoProduct.NextKey(1, true)");
                     }
-                    while (acoProduct.NextKey(1, true) == (int)AcombaStatus.SUCCESS);
+                    while (acoProduct.NextKey(1, true) == AcombaStatus.SUCCESS);
                 }
                 finally
                 {
@@ -933,7 +933,7 @@ namespace Acomba_wrapper
                 {
                     disabledProductsNumber.Add(acoProduct.PKey_PrNumber);
                 }
-            } while (acoProduct.NextKey(1, true) == (int)AcombaStatus.SUCCESS);
+            } while (acoProduct.NextKey(1, true) == AcombaStatus.SUCCESS);
             return disabledProductsNumber;
         }
 
@@ -1102,7 +1102,7 @@ namespace Acomba_wrapper
             {
                 TaxExceptionClass acoTaxException = new TaxExceptionClass();
                 int error = acoTaxException.GetCard(acoProduct.PrTaxExceptionCP);
-                if (error == (int)AcombaStatus.SUCCESS)
+                if (error == AcombaStatus.SUCCESS)
                 {
                     return toTaxException(acoTaxException);
                 }
@@ -1130,7 +1130,7 @@ namespace Acomba_wrapper
             acoSegment.GetCard(acoProduct.PrSegmentCP);
             if (acoSegment.SeCategoryCount > 0)
             {
-                if (acoProductItem.FirstKey(1, true) == (int)AcombaStatus.SUCCESS)
+                if (acoProductItem.FirstKey(1, true) == AcombaStatus.SUCCESS)
                 {
                     do
                     {
@@ -1182,7 +1182,7 @@ namespace Acomba_wrapper
                             productItems.Add(productItem);
                         }
                     }
-                    while (acoProductItem.NextKey(1, true) == (int)AcombaStatus.SUCCESS);
+                    while (acoProductItem.NextKey(1, true) == AcombaStatus.SUCCESS);
                 }
             }
 
@@ -1202,7 +1202,7 @@ namespace Acomba_wrapper
             ComponentsClass acoComponent = new ComponentsClass();
 
             acoComponent.Key_CoMasterProductNumber = number;
-            if (acoComponent.FindKey(1, true) == (int)AcombaStatus.SUCCESS)
+            if (acoComponent.FindKey(1, true) == AcombaStatus.SUCCESS)
             {
                 int i = 1;
                 while (acoComponent.get_CoChildProductNumber(i) != null)
@@ -1246,7 +1246,7 @@ namespace Acomba_wrapper
 
             ProductGroupClass arProductGroup = new ProductGroupClass();
             arProductGroup.PKey_PGNumber = number;
-            if (arProductGroup.FindKey(1, true) != (int)AcombaStatus.SUCCESS)
+            if (arProductGroup.FindKey(1, true) != AcombaStatus.SUCCESS)
             {
                 throw new Exception("Numéro de groupe de produits par défaut de progression invalide<br/>Invalid progression default product group number");
             }
@@ -1270,11 +1270,11 @@ namespace Acomba_wrapper
             LOG.Debug("starting ... FindKey");
             error = acoProduct.FindKey(1, true);
             LOG.Debug("FindKey ... completed");
-            if (error == (int)AcombaStatus.SUCCESS)
+            if (error == AcombaStatus.SUCCESS)
             {
                 return acoProduct;
             }
-            else if (error == 10)
+            else if (error == AcombaStatus.NOT_FOUND)
                 return null;
             else
                 throw new Exception("Erreur : " + Global.acomba.GetErrorMessage(error));
@@ -1295,7 +1295,7 @@ namespace Acomba_wrapper
             LOG.Debug("starting ... getCard");
             int error = acoProduct.GetCard(cp);
             LOG.Debug("getCard ... completed");
-            if (error != (int)AcombaStatus.SUCCESS)
+            if (error != AcombaStatus.SUCCESS)
                 throw new Exception("Produit introuvable");
 
             // The key position is set so later code reading Key_PrCardPos sees this card.
@@ -1317,7 +1317,7 @@ namespace Acomba_wrapper
             LOG.Debug("starting ... getCard");
             int error = acoProduct022.GetCard(cp);
             LOG.Debug("getCard ... completed");
-            if (error != (int)AcombaStatus.SUCCESS)
+            if (error != AcombaStatus.SUCCESS)
                 throw new Exception("Produit introuvable");
 
             acoProduct022.Key_PrCardPos = cp;
@@ -1333,7 +1333,7 @@ namespace Acomba_wrapper
             LOG.Debug("starting ... getCard");
             int error = acoProduct033.GetCard(cp);
             LOG.Debug("getCard ... completed");
-            if (error != (int)AcombaStatus.SUCCESS)
+            if (error != AcombaStatus.SUCCESS)
                 throw new Exception("Produit introuvable");
 
             acoProduct033.Key_PrCardPos = cp;
@@ -1362,7 +1362,7 @@ namespace Acomba_wrapper
                     int error = acoProductGroup.FirstKey(1, true);
                     int offsetIndex = 1;
 
-                    while (error == (int)AcombaStatus.SUCCESS)
+                    while (error == AcombaStatus.SUCCESS)
                     {
                         // Product groups have no "no filter" value. DateTime.MinValue returns all
                         // groups, because every time is >= it.
@@ -1425,7 +1425,7 @@ namespace Acomba_wrapper
 
                     ProductGroupClass acoProductGroup = new ProductGroupClass();
                     int error = acoProductGroup.GetCard(cp);
-                    if (error == (int)AcombaStatus.SUCCESS)
+                    if (error == AcombaStatus.SUCCESS)
                         return toProductGroup(acoProductGroup);
                 }
                 finally
@@ -1480,7 +1480,7 @@ namespace Acomba_wrapper
                     int error = acoTaxGroup.FirstKey(1, true);
                     int offsetIndex = 1;
 
-                    while (error == (int)AcombaStatus.SUCCESS)
+                    while (error == AcombaStatus.SUCCESS)
                     {
                         if (dateTime.Equals(DateTime.MinValue) || acoTaxGroup.TGTimeModified >= dateTime)
                         {
@@ -1500,7 +1500,7 @@ namespace Acomba_wrapper
                     // TAX EXCEPTIONS
                     TaxExceptionClass acoTaxException = new TaxExceptionClass();
                     error = acoTaxException.FirstKey(1, true);
-                    while (error == (int)AcombaStatus.SUCCESS)
+                    while (error == AcombaStatus.SUCCESS)
                     {
                         if (dateTime.Equals(DateTime.MinValue) || acoTaxException.TeTimeModified >= dateTime)
                         {
@@ -1564,7 +1564,7 @@ namespace Acomba_wrapper
                 TaxClass acoTax = new TaxClass();
                 error = acoTax.GetCard(taxGroup[idx]);
 
-                if (error == (int)AcombaStatus.SUCCESS)
+                if (error == AcombaStatus.SUCCESS)
                 {
                     tax.name = acoTax.TaNumber;
                     tax.value = acoTax[taxGroup.get_TGDefaultTaxRate(idx)] / 10000.0;
@@ -1577,7 +1577,7 @@ namespace Acomba_wrapper
                 Tax029Class acoTax = new Tax029Class();
                 error = acoTax.GetCard(taxGroup[idx]);
 
-                if (error == (int)AcombaStatus.SUCCESS)
+                if (error == AcombaStatus.SUCCESS)
                 {
                     tax.name = acoTax.TaNumber;
                     tax.value = acoTax.get_TaCompleteTaxRate(taxGroup.get_TGDefaultTaxRate(idx)) / 100.0;
@@ -1613,7 +1613,7 @@ namespace Acomba_wrapper
                     // TAX EXCEPTIONS
                     TaxExceptionClass acoTaxException = new TaxExceptionClass();
                     int error = acoTaxException.FirstKey(1, true);
-                    while (error == (int)AcombaStatus.SUCCESS)
+                    while (error == AcombaStatus.SUCCESS)
                     {
                         if (offsetIndex > offset)
                         {
@@ -1668,7 +1668,7 @@ namespace Acomba_wrapper
                 TaxClass acoTax = new TaxClass();
                 error = acoTax.GetCard(acoTaxException[idx]);
 
-                if (error == (int)AcombaStatus.SUCCESS)
+                if (error == AcombaStatus.SUCCESS)
                 {
                     tax.name = acoTax.TaNumber;
                     tax.value = acoTax[acoTaxException.get_TETaxRateLine(idx)] / 10000.0;
@@ -1681,7 +1681,7 @@ namespace Acomba_wrapper
                 Tax029Class acoTax = new Tax029Class();
                 error = acoTax.GetCard(acoTaxException[idx]);
 
-                if (error == (int)AcombaStatus.SUCCESS)
+                if (error == AcombaStatus.SUCCESS)
                 {
                     tax.name = acoTax.TaNumber;
                     tax.value = acoTax.get_TaCompleteTaxRate(acoTaxException.get_TETaxRateLine(idx)) / 100.0;
@@ -1816,7 +1816,7 @@ namespace Acomba_wrapper
                     {
                         int error = acoInvoicing.FirstKey(1, true);
 
-                        while (error == (int)AcombaStatus.SUCCESS)
+                        while (error == AcombaStatus.SUCCESS)
                         {
 
                             // Scans every invoicing record and keeps orders whose date lies within
@@ -1879,7 +1879,7 @@ namespace Acomba_wrapper
                     {
                         int error = acoInvoicing.LastKey(1, true);
 
-                        while (error == (int)AcombaStatus.SUCCESS)
+                        while (error == AcombaStatus.SUCCESS)
                         {
 
                             // Scans from the newest record backwards and stops once as many orders
@@ -1925,7 +1925,7 @@ namespace Acomba_wrapper
             acoInvoicing.Key_InInvoiceType = InvoicingType.ITp_Order;
             acoInvoicing.Key_InInvoiceNumber = number;
             int error = acoInvoicing.SearchKey(1, true);
-            if (error == (int)AcombaStatus.SUCCESS && acoInvoicing.Key_InInvoiceNumber == number)
+            if (error == AcombaStatus.SUCCESS && acoInvoicing.Key_InInvoiceNumber == number)
             {
                 int cp = acoInvoicing.CardPos;
                 LOG.Debug("SearchKey - Order # " + number + " found. CP = " + cp);
@@ -1936,7 +1936,7 @@ namespace Acomba_wrapper
                 LOG.Error("Error reading order : " + number + ". [" + Global.GetErrorMessage(error) + "]");
                 // /!\ ne pas enlever : si la recherche précédente ne trouve pas la commande, il faut tout de même la chercher manuellement.
                 int error2 = acoInvoicing.LastKey(1, true);
-                while (error2 == (int)AcombaStatus.SUCCESS)
+                while (error2 == AcombaStatus.SUCCESS)
                 {
                     if (number.Equals(acoInvoicing.Key_InInvoiceNumber) && acoInvoicing.InInvoiceType == InvoicingType.ITp_Order)
                     {
@@ -1992,7 +1992,7 @@ namespace Acomba_wrapper
 
             // An order whose transaction card cannot be read is skipped by the callers (null).
             int error = transaction.GetCard(invoicing.CardPos);
-            if (error != (int)AcombaStatus.SUCCESS)
+            if (error != AcombaStatus.SUCCESS)
             {
                 return null;
             }
@@ -2157,7 +2157,7 @@ namespace Acomba_wrapper
                         // Reserving the existing card locks it for ModifyOrder. Lines beyond 0 are
                         // cleared, so stored lines cannot mix with the new ones.
                         error = transaction.ReserveCard(orderCp);
-                        if (error != (int)AcombaStatus.SUCCESS)
+                        if (error != AcombaStatus.SUCCESS)
                             throw new Exception("Erreur : " + Global.acomba.GetErrorMessage(error));
 
                         ClearItemFields(transaction, 0);
@@ -2398,7 +2398,7 @@ namespace Acomba_wrapper
                         {
                             throw new exceptions.AcombaExpiredSubscriptionException();
                         }
-                        if (error != (int)AcombaStatus.SUCCESS)
+                        if (error != AcombaStatus.SUCCESS)
                             throw new Exception("Erreur : " + Global.acomba.GetErrorMessage(error));
                     }
 
@@ -2538,7 +2538,7 @@ namespace Acomba_wrapper
                         transactionCP = GetOrderCPByNumber(inOrder.number);
 
                         error = acoTransaction.ReserveCard(transactionCP);
-                        if (error != (int)AcombaStatus.SUCCESS)
+                        if (error != AcombaStatus.SUCCESS)
                             throw new Exception("Cannot find order");
 
                         newAcoTransaction.BlankCard();
@@ -2678,7 +2678,7 @@ namespace Acomba_wrapper
 
                         error = newAcoTransaction.OrderToInvoice(transactionCP);
 
-                        if (error != (int)AcombaStatus.SUCCESS)
+                        if (error != AcombaStatus.SUCCESS)
                             throw new Exception("Erreur : " + Global.acomba.GetErrorMessage(error));
 
                         // The SDK reports the new invoice position. The invoice is read back only
@@ -2711,7 +2711,7 @@ namespace Acomba_wrapper
                             CustomerPaymentClass acoPayment = new CustomerPaymentClass();
 
                             int retPos = acoInvAR.SearchKey(12, true);
-                            if (retPos == (int)AcombaStatus.SUCCESS)
+                            if (retPos == AcombaStatus.SUCCESS)
                             {
                                 if (LOG.IsDebugEnabled)
                                 {
@@ -2734,7 +2734,7 @@ namespace Acomba_wrapper
                                 //****************************************
 
                                 int res = acoPayment.GetDepositBalance(transactionCP);
-                                if (res != (int)AcombaStatus.SUCCESS)
+                                if (res != AcombaStatus.SUCCESS)
                                 {
                                     checkAmountOfDepositPaidMessage = Global.GetErrorMessage(res);
                                 }
@@ -2750,7 +2750,7 @@ namespace Acomba_wrapper
                                         double depositAmount = Math.Min(acoPayment.Var_BalanceAmount, newAcoTransaction.InTransactionTotal);
                                         LOG.Info("customerPayment.AddInvoicingPayment(" + invoiceCP + ", " + transactionCP + ",  " + depositAmount + ")");
                                         int ret = acoPayment.AddInvoicingPayment(invoiceCP, transactionCP, depositAmount);
-                                        if (ret != (int)AcombaStatus.SUCCESS)
+                                        if (ret != AcombaStatus.SUCCESS)
                                         {
                                             checkAmountOfDepositPaidMessage = "Erreur en ajoutant le dépôt dans une facture. " + Global.GetErrorMessage(ret);
                                             LOG.Error(checkAmountOfDepositPaidMessage);
@@ -2792,7 +2792,7 @@ namespace Acomba_wrapper
             TaxGroupClass taxGroup = new TaxGroupClass();
             int errorTaxGroup = taxGroup.GetCard(taxGroupCp);
 
-            if (errorTaxGroup != (int)AcombaStatus.SUCCESS)
+            if (errorTaxGroup != AcombaStatus.SUCCESS)
                 throw new Exception("Le groupe de taxes n'a pas pu être lu - " + Global.acomba.GetErrorMessage(errorTaxGroup));
 
             return taxGroup;
@@ -2826,7 +2826,7 @@ namespace Acomba_wrapper
                     error = (tax as Tax029Class).GetCard(taxGroup[i]);
                 }
 
-                if (error != (int)AcombaStatus.SUCCESS)
+                if (error != AcombaStatus.SUCCESS)
                     throw new Exception("Erreur: " + Global.acomba.GetErrorMessage(error));
 
                 taxes.Add(tax);
@@ -2864,7 +2864,7 @@ namespace Acomba_wrapper
                 TaxExceptionClass taxException = new TaxExceptionClass();
                 error = taxException.GetCard(item.taxExceptionCp);
                 LOG.Debug("    error = taxException.GetCard(" + item.taxExceptionCp + "); ==>  " + error);
-                if (error == (int)AcombaStatus.SUCCESS)
+                if (error == AcombaStatus.SUCCESS)
                 {
                     List<Tax> taxesForItem = new List<Tax>();
                     taxRates.Add(taxesForItem);
@@ -2926,7 +2926,7 @@ namespace Acomba_wrapper
                         {
                             TaxClass acoTax = new TaxClass();
                             int error = acoTax.GetCard(taxCp);
-                            if (error == (int)AcombaStatus.SUCCESS)
+                            if (error == AcombaStatus.SUCCESS)
                             {
                                 int taxValue = acoTax[taxException.get_TETaxRateLine(i)];
                                 tax.value = taxValue / 10000.0;
@@ -2940,7 +2940,7 @@ namespace Acomba_wrapper
                         {
                             Tax029Class acoTax = new Tax029Class();
                             int error = acoTax.GetCard(taxCp);
-                            if (error == (int)AcombaStatus.SUCCESS)
+                            if (error == AcombaStatus.SUCCESS)
                             {
                                 LOG.Debug("taxException.TETaxRateLine[i] = " + taxException.get_TETaxRateLine(i));
                                 tax.value = acoTax.get_TaCompleteTaxRate(taxException.get_TETaxRateLine(i)) / 100.0;
@@ -3196,7 +3196,7 @@ namespace Acomba_wrapper
             int error = acoProductItem.FirstKey(1, true);
             
             
-            while (error == (int)AcombaStatus.SUCCESS)
+            while (error == AcombaStatus.SUCCESS)
             {
                 List<string> allSpecs = new List<string>();
                 for (int iPI = 1; iPI <= 3; iPI++)
@@ -3222,7 +3222,7 @@ namespace Acomba_wrapper
             SalesRepClass rep = new SalesRepClass();
             rep.PKey_SRNumber = salesmanNumber;
             int error = rep.FindKey(1, true);
-            if (error != (int)AcombaStatus.SUCCESS)
+            if (error != AcombaStatus.SUCCESS)
             {
                 LOG.Error("Error = " + error + " description = " + Global.acomba.GetErrorMessage(error));
                 throw new Exception("Vendeur #" + salesmanNumber + " non trouvé");
