@@ -357,13 +357,12 @@ namespace Acomba_wrapper
             acoCustomer.FirstKey(1, true);
 
             List<Customer> customers = new List<Customer>();
-            // Despite its name, this flag is true while more records remain. It turns false when
-            // NextKey fails.
-            bool atEndOfList = true;
+            // True while more records remain; a failing NextKey turns it false.
+            bool moreRecords = true;
             // Counts matching customers from 1. With offset = 20, the 21st match is the first one
             // returned.
             int offsetIndex = 1;
-            while (atEndOfList)
+            while (moreRecords)
             {
                 if (acoCustomer.CuActive != 0
                     && (dateModified.Equals(DateTime.MinValue) || acoCustomer.CuTimeModified >= dateModified)
@@ -407,7 +406,7 @@ namespace Acomba_wrapper
 
                 if (acoCustomer.NextKey(1, true) != AcombaStatus.SUCCESS)
                 {
-                    atEndOfList = false;
+                    moreRecords = false;
                 }
             }
 
@@ -548,11 +547,11 @@ namespace Acomba_wrapper
         private string getPaymentTermDescriptionByCP(int cp)
         {
             string name = "";
-            CustomerTermClass arCTermClass = new CustomerTermClass();
-            int error = arCTermClass.GetCard(cp);
+            CustomerTermClass term = new CustomerTermClass();
+            int error = term.GetCard(cp);
             if (error == AcombaStatus.SUCCESS)
-                name = arCTermClass.CTDescription;
-            arCTermClass.FreeCard();
+                name = term.CTDescription;
+            term.FreeCard();
             return name != null ? name : "";
         }
 
@@ -560,13 +559,13 @@ namespace Acomba_wrapper
         {
             if (number == 0) return "";
             string name = "";
-            CustomerTermClass arCTermClass = new CustomerTermClass();
-            arCTermClass.PKey_CTNumber = number;
-            int error = arCTermClass.GetFromPrimaryKey();
+            CustomerTermClass term = new CustomerTermClass();
+            term.PKey_CTNumber = number;
+            int error = term.GetFromPrimaryKey();
             if (error == AcombaStatus.SUCCESS)
-                name = arCTermClass.CTDescription;
+                name = term.CTDescription;
             else throw new KeyNotFoundException(number + " not found ");
-            arCTermClass.FreeCard();
+            term.FreeCard();
             return name != null ? name : "";
         }
 
@@ -630,7 +629,7 @@ namespace Acomba_wrapper
 
         private string GetAcoCustomerNumberByCP(int cp)
         {
-            LOG.Debug("GetAcoCustomerByCP(" + cp + ")");
+            LOG.Debug("GetAcoCustomerNumberByCP(" + cp + ")");
             if (cp == 0)
                 return null;
 
@@ -1739,7 +1738,7 @@ namespace Acomba_wrapper
             acombaSoapHeader.version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
             lock (lockObject)
             {
-                List<string> disabledeEntities = null;
+                List<string> disabledEntities = null;
                 try
                 {
                     Global.Login();
@@ -1753,18 +1752,18 @@ namespace Acomba_wrapper
                     // Only "Product" and "Client" are known; any other name returns null.
                     if (entityName.Equals("Product"))
                     {
-                        disabledeEntities = GetDisabledProducts(dateModified);
+                        disabledEntities = GetDisabledProducts(dateModified);
                     }
                     else if (entityName.Equals("Client"))
                     {
-                        disabledeEntities = GetDisabledCustomers(dateModified);
+                        disabledEntities = GetDisabledCustomers(dateModified);
                     }
                 }
                 finally
                 {
                     Global.Logout();
                 }
-                return disabledeEntities;
+                return disabledEntities;
             }
         }
 

@@ -34,7 +34,7 @@ namespace Acomba_wrapper
                 string username = Context.Parameters["username"];
                 string password = Context.Parameters["password"];
 
-                string paramAcomba = "";
+                string dataAcomba = "";
                 string execAcomba = "";
 
                 // Rebuilds the path with every separator doubled, plus a doubled separator at the
@@ -42,12 +42,12 @@ namespace Acomba_wrapper
                 // leading ones keep theirs, so a share \\server\Data becomes \\\\server\\Data\\.
                 foreach (string param in acomba_data_path.Split(new char[] { '\\' }))
                 {
-                    if (param.Equals("") == paramAcomba.Trim('\\').Equals(""))
-                        paramAcomba += "\\\\";
+                    if (param.Equals("") == dataAcomba.Trim('\\').Equals(""))
+                        dataAcomba += "\\\\";
 
-                    paramAcomba += param;
+                    dataAcomba += param;
                 }
-                paramAcomba += "\\\\";
+                dataAcomba += "\\\\";
 
                 // Same doubling for the executable folder.
                 foreach (string param in path_executable.Split(new char[] { '\\' }))
@@ -96,18 +96,18 @@ namespace Acomba_wrapper
                     {
                         // Only existing add entries are changed; a key absent from the file is not
                         // created.
-                        foreach (XmlNode chil in appsettings.ChildNodes)
+                        foreach (XmlNode setting in appsettings.ChildNodes)
                         {
-                            if (chil.Name == "add")
+                            if (setting.Name == "add")
                             {
-                                if (chil.Attributes["key"].Value.Equals("Username"))
-                                    chil.Attributes["value"].Value = username;
-                                else if (chil.Attributes["key"].Value.Equals("Password"))
-                                    chil.Attributes["value"].Value = password;
-                                else if (chil.Attributes["key"].Value.Equals("DataPath"))
-                                    chil.Attributes["value"].Value = paramAcomba;
-                                else if (chil.Attributes["key"].Value.Equals("ExecPath"))
-                                    chil.Attributes["value"].Value = execAcomba;
+                                if (setting.Attributes["key"].Value.Equals("Username"))
+                                    setting.Attributes["value"].Value = username;
+                                else if (setting.Attributes["key"].Value.Equals("Password"))
+                                    setting.Attributes["value"].Value = password;
+                                else if (setting.Attributes["key"].Value.Equals("DataPath"))
+                                    setting.Attributes["value"].Value = dataAcomba;
+                                else if (setting.Attributes["key"].Value.Equals("ExecPath"))
+                                    setting.Attributes["value"].Value = execAcomba;
                             }
                         }
                     }
@@ -118,7 +118,6 @@ namespace Acomba_wrapper
             }
             catch (Exception ex)
             {
-                System.Diagnostics.StackTrace st = new System.Diagnostics.StackTrace(ex, true);
                 // Any failure is rethrown with the full exception text, so the install fails.
                 throw new Exception("Erreur : " + ex.ToString() + " the full path : " + ex.Message);
             }
