@@ -273,13 +273,8 @@ namespace Acomba_wrapper
         /// </summary>
         private Customer innerGetCustomer(string search)
         {
-            Customer customer;
-
-            CustomerClass acoCustomer = new CustomerClass();
-            acoCustomer.BlankKey();
-
-            acoCustomer = GetAcoCustomerByNumber(search);
-            customer = toCustomer(acoCustomer);
+            CustomerClass acoCustomer = GetAcoCustomerByNumber(search);
+            Customer customer = toCustomer(acoCustomer);
 
             if (acoCustomer != null && acoCustomer.CuInvoicedToCP > 0)
                 customer.invoicedTo = toCustomer(GetAcoCustomerByCP(acoCustomer.CuInvoicedToCP));
@@ -469,26 +464,26 @@ namespace Acomba_wrapper
                 {
                     try
                     {
-                        customer.territory = new Property((long) acoCustomer.CuTerritoryNumber, Utils.CleanInvalidXmlChars(getTerritoryDescription(acoCustomer.CuTerritoryNumber)));
+                        customer.territory = new Property(acoCustomer.CuTerritoryNumber, Utils.CleanInvalidXmlChars(getTerritoryDescription(acoCustomer.CuTerritoryNumber)));
                     }
                     catch (KeyNotFoundException)
                     {
-                        customer.territory = new Property((long) acoCustomer.CuTerritoryNumber, "");
+                        customer.territory = new Property(acoCustomer.CuTerritoryNumber, "");
                     }
                 }
                 if(!string.IsNullOrWhiteSpace(acoCustomer.CuProjectNumber))
                     customer.project = new Property(acoCustomer.CuProjectNumber, Utils.CleanInvalidXmlChars(getProjectDescription(acoCustomer.CuProjectCP)));
                 if (acoCustomer.CuTermNumber > 0)
-                    customer.paymentTerm = new Property((long) acoCustomer.CuTermNumber, Utils.CleanInvalidXmlChars(getPaymentTermDescriptionByCP(acoCustomer.CuTermCP)));
+                    customer.paymentTerm = new Property(acoCustomer.CuTermNumber, Utils.CleanInvalidXmlChars(getPaymentTermDescriptionByCP(acoCustomer.CuTermCP)));
                 if (acoCustomer.CuSalesRepNumber > 0)
                 {
                     try
                     {
-                        customer.salesman = new Property((long) acoCustomer.CuSalesRepNumber, Utils.CleanInvalidXmlChars(getSalesRepName(acoCustomer.CuSalesRepNumber)));
+                        customer.salesman = new Property(acoCustomer.CuSalesRepNumber, Utils.CleanInvalidXmlChars(getSalesRepName(acoCustomer.CuSalesRepNumber)));
                     }
                     catch (KeyNotFoundException)
                     {
-                        customer.salesman = new Property((long) acoCustomer.CuSalesRepNumber, "");
+                        customer.salesman = new Property(acoCustomer.CuSalesRepNumber, "");
                     }
                 }
 
@@ -587,7 +582,7 @@ namespace Acomba_wrapper
             string name = "";
             ProjectClass proj = new ProjectClass();
             proj.PKey_PrNumber = number;
-            int error = (int) proj.GetFromPrimaryKey();
+            int error = proj.GetFromPrimaryKey();
             if (error == AcombaStatus.SUCCESS)
                 name = proj.PrDescription;
             else
@@ -921,7 +916,6 @@ namespace Acomba_wrapper
                 throw new Exception(ConfigurationManager.AppSettings["State"]);
 
             ProductClass acoProduct = new ProductClass();
-            ComponentsClass acoComponent = new ComponentsClass();
             acoProduct.BlankKey();
             acoProduct.FirstKey(1, true);
 
@@ -1084,7 +1078,7 @@ namespace Acomba_wrapper
 
             foreach (Tax tax in taxException.taxes)
             {
-                if ((double)tax.value > 0)
+                if (tax.value > 0)
                     return true;
             }
             return false;
@@ -1176,7 +1170,7 @@ namespace Acomba_wrapper
                             {
                                 productItem.taxExceptionCP = taxException.cp;
                             }
-                            productItem.taxable = IsTaxable((taxException));
+                            productItem.taxable = IsTaxable(taxException);
 
                             productItems.Add(productItem);
                         }
@@ -1411,7 +1405,6 @@ namespace Acomba_wrapper
         {
             acombaSoapHeader.version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
 
-            List<ProductGroup> productGroups = new List<ProductGroup>();
             lock (lockObject)
             {
                 try
@@ -1808,8 +1801,6 @@ namespace Acomba_wrapper
 
                     TransactionClass acoTransaction = new TransactionClass();
                     InvoicingClass acoInvoicing = new InvoicingClass();
-                    List<TransactionItem> items = new List<TransactionItem>();
-                    Customer customer = new Customer();
 
                     try
                     {
@@ -1871,8 +1862,6 @@ namespace Acomba_wrapper
 
                     TransactionClass acoTransaction = new TransactionClass();
                     InvoicingClass acoInvoicing = new InvoicingClass();
-                    List<TransactionItem> items = new List<TransactionItem>();
-                    Customer customer = new Customer();
 
                     try
                     {
@@ -1996,7 +1985,6 @@ namespace Acomba_wrapper
                 return null;
             }
 
-            List<Product> productsItem = new List<Product>();
             order.listItems = new List<TransactionItem>();
 
             TaxGroupClass taxGroup = GetTaxGroup(invoicing.InTaxGroupCP);
@@ -2216,7 +2204,6 @@ namespace Acomba_wrapper
                 transaction.InShippingCP = customer.CuShippingCP;
                 transaction.InShippingNumber = customer.CuShippingNumber;
 
-                int numberItems = inTrans.listItems.Count;
                 int lineIndex = 0;
                 bool projectSpecified = false;
                 // A project number of "0" counts as no project. Orders carry the project in the
@@ -2533,7 +2520,6 @@ namespace Acomba_wrapper
 
                     try
                     {
-                        error = 0;
                         transactionCP = GetOrderCPByNumber(inOrder.number);
 
                         error = acoTransaction.ReserveCard(transactionCP);
@@ -2545,8 +2531,7 @@ namespace Acomba_wrapper
                         newAcoTransaction.InOrderCP = transactionCP;
                         newAcoTransaction.InDescription = acoTransaction.InDescription;
 
-                        CustomerClass customer = null;
-                        customer = GetAcoCustomerByCP(acoTransaction.InCustomerSupplierCP);
+                        CustomerClass customer = GetAcoCustomerByCP(acoTransaction.InCustomerSupplierCP);
 
                         newAcoTransaction.InTerritoryCP = customer.CuTerritoryCP;
                         newAcoTransaction.InDate = acoTransaction.InDate;
@@ -2918,7 +2903,7 @@ namespace Acomba_wrapper
                     }
                     else
                     {
-                        tax.taxable = taxException.get_TETaxType(i) == TaxType.TT_TaxableTax; ;
+                        tax.taxable = taxException.get_TETaxType(i) == TaxType.TT_TaxableTax;
                         tax.numberOfTax = taxException.get_TETaxRateLine(i);
 
                         if (Global.GetSDKVersion() < 29)
